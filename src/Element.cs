@@ -50,11 +50,15 @@ namespace NeutrinoUIDesigner
             string result = "";
             foreach (var item in Properties)
             {
-                // Keys and values are written as they are, with no backslashes added before
-                // colons, semicolons or bars.
-                result += item.Key + ":" + item.Value + ";";
+                // A backslash is written before each backslash, colon, semicolon and bar in keys
+                // and values, so that they read back as written.
+                result += Escape(item.Key) + ":" + Escape(item.Value) + ";";
             }
             return result;
+        }
+        static string Escape(string t)
+        {
+            return t.Replace("\\", "\\\\").Replace(":", "\\:").Replace(";", "\\;").Replace("|", "\\|");
         }
         public static string SerializeView(List<Element> e)
         {
@@ -69,18 +73,21 @@ namespace NeutrinoUIDesigner
         {
             Dictionary<string, string> ec = new Dictionary<string, string>();
             string pn = "", pv = "";
-            // The first character always starts the name, so an empty string throws here.
-            pn += s[0].ToString();
             bool isValue = false;
-            for (int i = 1; i < s.Length; i++)
+            for (int i = 0; i < s.Length; i++)
             {
-                // A colon or semicolon right after a backslash is kept as ordinary text, but the
-                // backslash itself also stays in the name or value.
-                if (s[i] == ':' && (s[i - 1] != '\\'))
+                // A backslash, colon, semicolon or bar right after a backslash is kept as ordinary
+                // text and that backslash is dropped; any other backslash stays in the name or value.
+                bool escaped = s[i] == '\\' && i + 1 < s.Length && "\\:;|".IndexOf(s[i + 1]) >= 0;
+                if (escaped)
+                {
+                    i++;
+                }
+                if (s[i] == ':' && !escaped)
                 {
                     isValue = true;
                 }
-                else if (s[i] == ';' && (s[i - 1] != '\\'))
+                else if (s[i] == ';' && !escaped)
                 {
                     isValue = false;
                     // Add throws if the same name appears twice in one element, and text after the
@@ -106,12 +113,11 @@ namespace NeutrinoUIDesigner
         {
             List<string> sl = new List<string>();
             string a = "";
-            a += s[0].ToString();
-            for (int i = 1; i < s.Length; i++)
+            for (int i = 0; i < s.Length; i++)
             {
                 // A segment is added only when a separator follows it, so anything after the last
                 // unescaped bar is lost.
-                if (s[i] == '|' && (s[i-1] != '\\'))
+                if (s[i] == '|' && (i == 0 || s[i-1] != '\\'))
                 {
                     sl.Add(a);
                     a = "";

@@ -42,6 +42,7 @@ namespace Tests
             Assert.Equal(10, view[0].GetPropertyInt("Left"));
             Assert.Equal("Hi", view[1].GetProperty("Text"));
             Assert.Equal("Text:Hi;", Element.Deserialize("Text:Hi;").Serialize());
+            Assert.Empty(Element.DeserializeView(Element.SerializeView(new List<Element>())));
         }
 
         [Fact]
@@ -49,9 +50,15 @@ namespace Tests
         {
             Element e = new Element();
             e.SetProperty("Text", "a\\:b\\;c\\|d");
-            List<Element> view = Element.DeserializeView(Element.SerializeView(new List<Element> { e }));
-            Assert.Single(view);
-            Assert.Equal("a\\:b\\;c\\|d", view[0].GetProperty("Text"));
+            e.SetProperty("Path", "C:\\a;b|c\\");
+            e.SetProperty("Left", "10");
+            List<Element> view = Element.DeserializeView(Element.SerializeView(new List<Element> { new Element(), e, new Element() }));
+            Assert.Equal(3, view.Count);
+            Assert.Empty(view[0].Properties);
+            Assert.Equal("a\\:b\\;c\\|d", view[1].GetProperty("Text"));
+            Assert.Equal("C:\\a;b|c\\", view[1].GetProperty("Path"));
+            Assert.Equal(10, view[1].GetPropertyInt("Left"));
+            Assert.Empty(view[2].Properties);
         }
 
         [Fact]
@@ -64,10 +71,8 @@ namespace Tests
         }
 
         [Fact]
-        public void EmptyTextAndRepeatedNameThrow()
+        public void RepeatedNameThrows()
         {
-            Assert.Throws<IndexOutOfRangeException>(() => Element.Deserialize(""));
-            Assert.Throws<IndexOutOfRangeException>(() => Element.DeserializeView(""));
             Assert.Throws<ArgumentException>(() => Element.Deserialize("A:1;A:2;"));
         }
     }
